@@ -136,17 +136,18 @@ namespace LogonWindows.Desktop.ViewModels
             App.Messenger.NotifyColleagues("CARREGAMENTO_INICIADO", "VALIDANDO USUÁRIO");
             object parametro = null;
             string acao = "VOLTAR";
-            // Usuario is null when nothing was typed, so Trim here would throw before validation
-            // runs.
-            var dadosUsuario = await _logonBLL.ValidarUsuarioSenhaAsync(Usuario.Trim(), senha);
+            // Usuario is already trimmed, and null when nothing was typed.
+            var dadosUsuario = await _logonBLL.ValidarUsuarioSenhaAsync(Usuario, senha);
             var retornoLogon = dadosUsuario.RetornoLogon;
             string descricao = retornoLogon.Descricao();
             string mensagem = "NÃO FOI POSSÍVEL FAZER LOGON";
 
-            // Shutdown does not stop this method; execution falls through to the failure message
-            // below.
+            // Shutdown does not stop this method, so it returns here.
             if (retornoLogon == RetornoLogon.Sair)
+            {
                 Application.Current.Shutdown();
+                return;
+            }
 
             if (retornoLogon == RetornoLogon.Logon)
             {

@@ -399,9 +399,9 @@ namespace LogonWindows.Desktop.ViewModels
 
 
 
-                    // The channel choice is skipped when Quatador or when either contact is
+                    // The channel choice is skipped when Quatador or when both contacts are
                     // missing, and EnviarSenha runs at once with both options off.
-                    if (Unidade == Unidade.Quatador || (string.IsNullOrEmpty(DadosAluno.DadosUsuario.Celular) || string.IsNullOrEmpty(DadosAluno.DadosUsuario.Email)))
+                    if (Unidade == Unidade.Quatador || (string.IsNullOrEmpty(DadosAluno.DadosUsuario.Celular) && string.IsNullOrEmpty(DadosAluno.DadosUsuario.Email)))
                     {
                         EnviarEmail = EnviarSMS = false;
                         EnviarSenha();

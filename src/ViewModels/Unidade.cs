@@ -11,6 +11,7 @@ namespace LogonWindows.Desktop.ViewModels
     internal enum Unidade
     {
         Nortero = 1,
+        Quatador = 2,
         Copi = 4
     }
 }
