@@ -27,6 +27,11 @@ namespace LogonWindows.Desktop.Controls
             _timerRelogio = new System.Timers.Timer(1000);
             _timerRelogio.Elapsed += _timerRelogio_Elapsed;
             _timerRelogio.Start();
+
+            // Stopped while the control is unloaded, so it neither keeps firing nor keeps the
+            // control alive; started again when it is loaded back.
+            Loaded += (s, e) => _timerRelogio.Start();
+            Unloaded += (s, e) => _timerRelogio.Stop();
         }
 
         private void _timerRelogio_Elapsed(object sender, System.Timers.ElapsedEventArgs e)

@@ -3,6 +3,7 @@ using LogonWindows.Desktop.MOD;
 using LogonWindows.Desktop.Util;
 using MvvmFoundation.Wpf;
 using System;
+using System.Globalization;
 using System.Windows.Input;
 
 namespace LogonWindows.Desktop.ViewModels
@@ -322,9 +323,9 @@ namespace LogonWindows.Desktop.ViewModels
         {
             DateTime dataDeNascimento;
 
-            // Parsing uses the current culture, so whether "28/09/1993" parses depends on the
-            // machine settings.
-            if (DateTime.TryParse(chave, out dataDeNascimento))
+            // The mask is day-first, so the date is read as in pt-BR whatever the machine's
+            // culture.
+            if (DateTime.TryParse(chave, CultureInfo.GetCultureInfo("pt-BR"), DateTimeStyles.None, out dataDeNascimento))
             {
                 return dataDeNascimento < DateTime.Now;
             }
