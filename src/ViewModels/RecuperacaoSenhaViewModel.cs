@@ -59,7 +59,7 @@ namespace LogonWindows.Desktop.ViewModels
             }
         }
 
-        public UnidadeRM UnidadeAl;
+        public UnidadeRM UnidadeAluno;
         /// <summary>
         /// Colegio maps to Quatador; every other unit, including Desconhecido, maps to Nortero.
         /// </summary>
@@ -67,7 +67,7 @@ namespace LogonWindows.Desktop.ViewModels
         {
             get
             {
-                if (UnidadeAl == UnidadeRM.Colegio)
+                if (UnidadeAluno == UnidadeRM.Colegio)
                     return Unidade.Quatador;
 
                 return Unidade.Nortero;
@@ -344,9 +344,9 @@ namespace LogonWindows.Desktop.ViewModels
 
             // The unit number from the service is cast to UnidadeRM as is; values outside the enum
             // are not rejected.
-            UnidadeAl = resultado == null ? UnidadeRM.Desconhecido : ((UnidadeRM)resultado.Unidade);
+            UnidadeAluno = resultado == null ? UnidadeRM.Desconhecido : ((UnidadeRM)resultado.Unidade);
 
-            if (RM == null || UnidadeAl == UnidadeRM.Desconhecido)
+            if (RM == null || UnidadeAluno == UnidadeRM.Desconhecido)
             {
                 App.Messenger.NotifyColleagues("NOTIFICACAO", new MensagemViewModel()
                 {
@@ -359,7 +359,7 @@ namespace LogonWindows.Desktop.ViewModels
             {
                 // The key is cleared because its mask and meaning change with the unit.
                 Chave = "";
-                if (UnidadeAl == UnidadeRM.Colegio)
+                if (UnidadeAluno == UnidadeRM.Colegio)
                 {
                     PlaceholderChave = "DATA DE NASCIMENTO";
                     MascaraChave = "00/00/0000";
