@@ -20,11 +20,11 @@ namespace LogonWindows.Desktop.Controls
         {
             if (!_menuAberto)
             {
-                Storyboard itensDesligante = (Storyboard)FindResource("ExibirItens");
+                Storyboard exibirItens = (Storyboard)FindResource("ExibirItens");
                 // The menu counts as open only after the 0.3 s reveal completes, so a click during
                 // the animation replays it instead of shutting down.
-                itensDesligante.Completed += (s, a) => { _menuAberto = true; };
-                itensDesligante.Begin();
+                exibirItens.Completed += (s, a) => { _menuAberto = true; };
+                exibirItens.Begin();
             }
             else
                 Maquina.Desligar();
